@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+
+namespace SPAInternal
+{
+    public class Globals
+    {
+        public static String ApplicationTitle = "Belrovel Project Analyzer";
+        public static String Organization = "Belrovel Software";
+        public static String AppDataFolder;
+        static SPLog log = null;
+
+
+        public static SPLog Log
+        {
+            get
+            {
+                if (log == null)
+                {
+                    String oldFolder = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\" + Organization;
+                    if (!Directory.Exists(oldFolder))
+                    {
+                        Directory.CreateDirectory(oldFolder);
+                    }
+                    String appFolder = oldFolder + "\\" + ApplicationTitle;
+                    if (!Directory.Exists(appFolder))
+                    {
+                        Directory.CreateDirectory(appFolder);
+                    }
+                    log = new SPLog(appFolder, LogType.Verbose);
+                }
+                return log;
+            }
+        }
+    }
+}
