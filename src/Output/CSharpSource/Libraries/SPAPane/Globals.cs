@@ -17,12 +17,12 @@ namespace SPAInternal
             {
                 if (log == null)
                 {
-                    String oldFolder = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\" + Organization;
+                    String oldFolder = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), Organization);
                     if (!Directory.Exists(oldFolder))
                     {
                         Directory.CreateDirectory(oldFolder);
                     }
-                    String appFolder = oldFolder + "\\" + ApplicationTitle;
+                    String appFolder = Path.Combine(oldFolder, ApplicationTitle);
                     if (!Directory.Exists(appFolder))
                     {
                         Directory.CreateDirectory(appFolder);

@@ -1,0 +1,10 @@
+namespace SPACommon
+{
+    public enum CriteriaInputType
+    {
+        Bool,
+        String,
+        Integer,
+        Number
+    }
+}

@@ -1,0 +1,10 @@
+namespace SPACommon
+{
+    public enum GradingType
+    {
+        Normal,
+        Reverse,
+        Bell,
+        ZeroOnly
+    }
+}

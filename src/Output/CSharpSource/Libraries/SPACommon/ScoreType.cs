@@ -1,0 +1,9 @@
+namespace SPACommon
+{
+    public enum ScoreType
+    {
+        Percent,
+        Raw,
+        Passfail
+    }
+}

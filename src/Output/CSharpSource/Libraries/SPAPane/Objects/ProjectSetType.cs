@@ -1,0 +1,8 @@
+namespace SPAInternal.Objects
+{
+    public enum ProjectSetType
+    {
+        MicrosoftProject,
+        Primavera
+    }
+}
