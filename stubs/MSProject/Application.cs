@@ -55,9 +55,10 @@ namespace Microsoft.Office.Interop.MSProject
         public bool FilterEdit(string name, bool taskFilter, bool create, bool overwriteExisting, bool parenthesis, string newName,
             string fieldName, string newFieldName, string test, string value, string operation, bool showInMenu, bool showSummaryTasks)
         {
-            if (create && !OpenProject().TaskFilterList.Contains(name))
+            var filters = OpenProject().TaskFilterList;
+            if (create && !filters.Contains(name))
             {
-                activeProject.TaskFilterList.Add(name);
+                filters.Add(name);
             }
             return true;
         }
