@@ -38,6 +38,7 @@ namespace SPAPane.Tests
             projectSet.ProjectFiles.Add(new ProjectFileSet { FileName = "plan.xml", UsingPrefilter = true, CustomFilterName = "Critical" });
             var tree = new TreeSetItem();
             tree.Children.Add(new TreeSetItem(projectSet, tree));
+            Assert.Same(tree, tree.Children[0].Parent);
             var target = new TargetOutputItem { TargetName = "Report", RendererSettings = new Dictionary<string, string> { { "folder", "out" }, { "format", "html" } }.ToSerializableDictionary() };
 
             var loadedSet = (ProjectSetItem)RoundTrip(tree).Children[0].SetItem;

@@ -15,6 +15,17 @@ namespace SPAPane.Tests
 {
     public class TaskAbstracterTests
     {
+        /// <summary>
+        /// A task provider for another application; internal, so that the plug-in loader passes it over.
+        /// </summary>
+        internal class OtherTaskProvider : ITaskProvider
+        {
+            public string Id { get { return "other"; } }
+            public string LastError { get { return "not this provider"; } }
+            public bool RunFilter(string filterName) { return false; }
+            public bool RunCustomFilter(List<string> arguments) { return false; }
+        }
+
         internal static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample.xml");
 
         private readonly TaskAbstracter abstracter = new TaskAbstracter();
@@ -112,6 +123,18 @@ namespace SPAPane.Tests
             Assert.True(abstracter.RunPrefilter(false, new List<string> { "Milestones" }, ProjectSetType.MicrosoftProject));
             Assert.True(abstracter.RunPrefilter(true, new List<string> { "Name", "equals", "Design" }, ProjectSetType.MicrosoftProject));
             Assert.True(ProjectUtils.FilterExists(new PCUtil().LaunchProject(), "SPA: Quick Filter"));
+
+            List<ITaskProvider> providers = TaskProviderPluginManager.Instance.GetTaskProviderList();
+            var other = new OtherTaskProvider();
+            providers.Insert(0, other);
+            try
+            {
+                Assert.True(abstracter.RunPrefilter(false, new List<string> { "Critical" }, ProjectSetType.MicrosoftProject));
+            }
+            finally
+            {
+                providers.Remove(other);
+            }
         }
 
         [Fact]

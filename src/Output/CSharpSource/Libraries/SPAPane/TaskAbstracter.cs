@@ -63,7 +63,7 @@ namespace SPAInternal
             {
                 if (tp.Id != "E42E8CE9-86BB-4e9a-9241-A5DA8D04CCD7")
                 {
-                    break;
+                    continue;
                 }
                 if (quickFilter)
                 {

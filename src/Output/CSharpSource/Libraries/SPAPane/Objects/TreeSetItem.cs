@@ -40,6 +40,7 @@ namespace SPAInternal.Objects
         public TreeSetItem(SetBase setItem, TreeSetItem parentItem)
         {
             this.setItem = setItem;
+            Parent = parentItem;
         }
     }
 }
