@@ -7,13 +7,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.Office.Interop.MSProject
 {
-    public interface _IProjectDoc
-    {
-        object StatusDate { get; }
-        List<Task> Tasks { get; }
-    }
-
-    public class Project : _IProjectDoc
+    public class Project
     {
         internal Project(string fileName)
         {

@@ -211,11 +211,11 @@ namespace SPAInternal
                             
                             //Extract the statusdate of the project
                             var start = DateTime.MinValue;
-                            if (((_IProjectDoc)project).StatusDate != null && ((_IProjectDoc)project).StatusDate.ToString() != "NA")
+                            if (project.StatusDate != null && project.StatusDate.ToString() != "NA")
                             {
-                                start = Convert.ToDateTime(((_IProjectDoc)project).StatusDate);
+                                start = Convert.ToDateTime(project.StatusDate);
                             }
-                            foreach (object t in ((_IProjectDoc)project).Tasks)
+                            foreach (object t in project.Tasks)
                             {
                                 //iterate the file's project tasks   
                                 var projectTask = (Task)t;
