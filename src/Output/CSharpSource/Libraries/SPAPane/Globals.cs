@@ -17,12 +17,12 @@ namespace SPAInternal
             {
                 if (log == null)
                 {
-                    String oldFolder = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), Organization);
-                    if (!Directory.Exists(oldFolder))
+                    String organizationFolder = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), Organization);
+                    if (!Directory.Exists(organizationFolder))
                     {
-                        Directory.CreateDirectory(oldFolder);
+                        Directory.CreateDirectory(organizationFolder);
                     }
-                    String appFolder = Path.Combine(oldFolder, ApplicationTitle);
+                    String appFolder = Path.Combine(organizationFolder, ApplicationTitle);
                     if (!Directory.Exists(appFolder))
                     {
                         Directory.CreateDirectory(appFolder);

@@ -185,7 +185,7 @@ namespace SPAInternal
                 foreach (ProjectFileSet pfSet in projectSet.ProjectFiles)
                 {
                     string fileName = pfSet.FileName;
-                    //fire an event to notify the project strabbing is starting
+                    //fire an event to notify the project extraction is starting
                     if (TaskExtractionEvent != null)
                     {
                         TaskExtractionEvent(this, new TaskExtractionArgs { ProjectFile = pfSet.FileName, ProjectSet = projectSet, StatusText = "Beginning extraction" });
