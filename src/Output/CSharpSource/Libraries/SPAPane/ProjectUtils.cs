@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using SPACommon;
 using Microsoft.Office.Interop.MSProject;
 using pculib;
@@ -131,7 +130,7 @@ namespace SPAInternal
 		public static List<string> GetUserDefinableFlagFields()
 		{
 			var criteriaManager = new ProjectCriteriaManager();
-		    return criteriaManager.GetUserFieldsOfType(CriteriaInputType.Bool).ConvertAll(p=>p.FieldType.ToString()).ToList();
+		    return criteriaManager.GetUserFieldsOfType(CriteriaInputType.Bool).ConvertAll(p=>p.FieldType.ToString());
 		}
 
 		/// <summary>
@@ -141,7 +140,7 @@ namespace SPAInternal
 		public static List<string> GetUserDefinableStringFields()
 		{
 			var criteriaManager = new ProjectCriteriaManager();
-            return criteriaManager.GetUserFieldsOfType(CriteriaInputType.String).ConvertAll(p => p.FieldType.ToString()).ToList();
+            return criteriaManager.GetUserFieldsOfType(CriteriaInputType.String).ConvertAll(p => p.FieldType.ToString());
 		}
 
 		/// <summary>
@@ -152,16 +151,15 @@ namespace SPAInternal
 		{
             var criteriaManager = new ProjectCriteriaManager();
 	        var retList = new List<string>();
-            retList.AddRange(criteriaManager.GetUserFieldsOfType(CriteriaInputType.Integer).ConvertAll(p => p.FieldType.ToString()).ToList());
-            retList.AddRange(criteriaManager.GetUserFieldsOfType(CriteriaInputType.Number).ConvertAll(p => p.FieldType.ToString()).ToList());
+            retList.AddRange(criteriaManager.GetUserFieldsOfType(CriteriaInputType.Integer).ConvertAll(p => p.FieldType.ToString()));
+            retList.AddRange(criteriaManager.GetUserFieldsOfType(CriteriaInputType.Number).ConvertAll(p => p.FieldType.ToString()));
 		    return retList;
 		}
 
 		public static List<CriteriaFieldType> GetUserDefinableFieldsOfFieldType(String fieldType)
 		{
 			var criteriaManager = new ProjectCriteriaManager();
-            var fieldTypes = criteriaManager.GetUserFieldsOfFieldType(fieldType).ConvertAll(p => p.FieldType).ToList();
-            return fieldTypes;
+            return criteriaManager.GetUserFieldsOfFieldType(fieldType).ConvertAll(p => p.FieldType);
 		}
 
         public static bool FilterExists(_MSProject app,  string filterName)
